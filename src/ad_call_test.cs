@@ -4,7 +4,7 @@ public class ad_call_test : MonoBehaviour
 {
     GameObject GO_A;
 
-    GoogleMobileAdsDemoScript GoogleMobileAdsDemoScript;
+    admob_add admob_add;
 
 
 
@@ -12,12 +12,11 @@ public class ad_call_test : MonoBehaviour
     void Start()
     {
 
-        // Requires a scene object named admob_test with GoogleMobileAdsDemoScript, or Start
-        // throws.
+        // Requires a scene object named admob_test with admob_add, or Start throws.
         GO_A = GameObject.Find ("admob_test");
-        GoogleMobileAdsDemoScript = GO_A.GetComponent<GoogleMobileAdsDemoScript>();
+        admob_add = GO_A.GetComponent<admob_add>();
 
-        GoogleMobileAdsDemoScript.call_add(0);
+        admob_add.call_add(0);
 
     } // Start()
 

@@ -25,4 +25,17 @@ public class admob_add : MonoBehaviour
     void Update()
     {
     }
+
+    /// <summary>
+    /// 0 creates and loads the banner at the bottom of the screen with this platform's id.
+    /// </summary>
+    public void call_add(int add_kind)
+    {
+        if (add_kind == 0)
+        {
+            string bnnr_Id = Application.platform == RuntimePlatform.IPhonePlayer ? ios_bnnr_Id : roid_bnnr_Id;
+            BannerView bnnr_view = new BannerView(bnnr_Id, AdSize.Banner, AdPosition.Bottom);
+            bnnr_view.LoadAd(new AdRequest());
+        }
+    }
 }

@@ -1,7 +1,7 @@
 using UnityEngine;
 using UnityEngine.UI;
-using platform_chk;
-using kakin_sys;
+using static platform_chk;
+using static kakin_sys;
 
 //-------------------------------------------------------
 // 課金ボタン制御スクリプト

@@ -1,5 +1,5 @@
 using UnityEngine;
-using kakin_sys;
+using static kakin_sys;
 
 /// <summary>
 /// Every 30 seconds, checks whether premium was bought and, if so, hides the nend banner for good.

@@ -1,0 +1,50 @@
+// Test base: each test starts from an empty scene, fresh input, its own PlayerPrefs file and
+// the scripts' static fields as at launch; helpers make the few objects a test needs.
+using System.IO;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+public abstract class Scene
+{
+    protected Scene()
+    {
+        Host.Reset(Path.Combine(Path.GetTempPath(), "prefs-" + System.Guid.NewGuid() + ".txt"));
+        Host.SetScreen(1000, 500);
+        btn_A_push.disp_flg = 0;
+        fnc_txt_disp_A.g_txt = fnc_txt_disp_B.g_txt = fnc_txt_disp_C.g_txt = null;
+        DigitalRubyShared.DemoScript.flg_dbl_tap = 0;
+        SmoothCameraOrbit.flg_two_finger = SmoothCameraOrbit.auto_mode_flg = 0;
+        DJ_MIX_code.wait_time = 120f;
+        DJ_MIX_code.track_NO = DJ_MIX_code.mix_mode = 0;
+        DJ_MIX_code.filter_mode = 1;
+        fnc_slider_balancer.PS_flg_auto_barance = 0;
+    }
+
+    /// <summary>A new object of that name with one component.</summary>
+    protected static T Make<T>(string name, Transform parent = null) where T : Component, new()
+    {
+        var go = new GameObject(name);
+        go.transform.parent = parent;
+        return go.AddComponent<T>();
+    }
+
+    /// <summary>A canvas with a child of each name: a Text for lbl_/txt_, a Slider for sldr_, a Button for btn_.</summary>
+    protected static Canvas Canvas(params string[] names)
+    {
+        var canvas = Make<Canvas>("Canvas");
+        foreach (var name in names)
+        {
+            if (name.StartsWith("sldr_")) Make<Slider>(name, canvas.transform).maxValue = 200;
+            else if (name.StartsWith("btn_")) Make<Button>(name, canvas.transform);
+            else Make<Text>(name, canvas.transform);
+        }
+        return canvas;
+    }
+
+    protected static T Find<T>(string name) => GameObject.Find(name).GetComponent<T>();
+
+    protected static bool Shown(string name) => GameObject.Find(name) != null;
+}
