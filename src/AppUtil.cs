@@ -8,10 +8,18 @@ public class AppUtil
     static Vector3 tch_Pos = Vector3.zero;
 
     /// <summary>
-    /// Always returns TouchInfo.None, so callers never see a touch.
+    /// The first touch's phase; with no touch, Began, Moved or Ended from mouse button 0's press,
+    /// hold and release; else TouchInfo.None.
     /// </summary>
     public static TouchInfo GetTouch()
     {
+        if (Input.touchCount > 0)
+        {
+            return (TouchInfo)((int)Input.GetTouch(0).phase);
+        }
+        if (Input.GetMouseButtonDown(0)) { return TouchInfo.Began; }
+        if (Input.GetMouseButton(0)) { return TouchInfo.Moved; }
+        if (Input.GetMouseButtonUp(0)) { return TouchInfo.Ended; }
 
         TouchInfo output = TouchInfo.None;
         return output;
@@ -22,8 +30,13 @@ public class AppUtil
     /// </summary>
     public static Vector3 GetTouchPosition()
     {
+        if (Input.touchCount > 0)
+        {
+            tch_Pos = Input.GetTouch(0).position;
+            return tch_Pos;
+        }
 
-        var output = Vector3.zero;
+        var output = Input.mousePosition;
         return output;
     }
 
@@ -32,7 +45,7 @@ public class AppUtil
     /// </summary>
     public static Vector3 GetTouchWorldPosition(Camera camera)
     {
-        // Converts the fixed zero position; camera must not be null.
+        // camera must not be null.
         return camera.ScreenToWorldPoint(GetTouchPosition());
     }
 

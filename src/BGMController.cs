@@ -47,8 +47,9 @@ public class BGMController : MonoBehaviour
     }
 
 
-    void update ()
+    void Update ()
     {
+        fnc_kirikae ();
     }
 
     void audio_ply(){

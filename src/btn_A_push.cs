@@ -184,15 +184,17 @@ public class btn_A_push : MonoBehaviour {
             btn_howto.gameObject.SetActive(true);
 
 
-            // A result of 0 or 1 leaves btn_pre as it is, and any other value hides it.
+            // A result of 0 or 1 shows btn_pre, and any other value hides it.
             i_chk=platform_chk.platform_chk_x.ans_hard();
             
             switch( i_chk  ){
 
                 case 0:
+                btn_pre.gameObject.SetActive(true);
                 break;
                 
                 case 1:
+                btn_pre.gameObject.SetActive(true);
                 break;
 
 

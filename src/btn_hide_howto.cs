@@ -13,7 +13,7 @@ public class btn_hide_howto : MonoBehaviour {
         });
         // Find returns only an active object with this exact name. If it returns null, every click
         // throws.
-        cls_A = GameObject.Find("btn_how_to");		//存在しないEditer上で設定したい場合はコレ.Editer上でドラッグ＆ドロップしたい場合は public GameObject cls_A;
+        cls_A = GameObject.Find("btn_howto");		//存在しないEditer上で設定したい場合はコレ.Editer上でドラッグ＆ドロップしたい場合は public GameObject cls_A;
     }
     
     // Update is called once per frame

@@ -38,12 +38,11 @@ public class cls_nw_move_A : MonoBehaviour
 
         //desiredRotationから、回転角度、感度を取得し、補正する
         fnc_katamuki_hosei();
+
+        playerControl();
     }
 
 
-    /// <summary>
-    /// Update does not call this; it runs only when invoked from outside.
-    /// </summary>
     public void playerControl()
     {
         //スクリーンのサイズを０～１に、

@@ -92,9 +92,7 @@ public class fish_sc_warp : MonoBehaviour
     {
 
         Debug.Log("not warp A");
-        // The tag compared is Maincamera with a lowercase c, which is a different string from
-        // MainCamera in fish01_cs.
-        if (col.gameObject.CompareTag("Maincamera"))
+        if (col.gameObject.CompareTag("MainCamera"))
         {
             now_mode_flg = 1;
 
@@ -107,7 +105,7 @@ public class fish_sc_warp : MonoBehaviour
     {
 
         Debug.Log("わーぷ BOX A begin");
-        if (col.gameObject.CompareTag("Maincamera"))
+        if (col.gameObject.CompareTag("MainCamera"))
         {
 
             Debug.Log("わーぷ BOX A" );
@@ -122,7 +120,7 @@ public class fish_sc_warp : MonoBehaviour
     {
 
         Debug.Log("not warp B");
-        if (col.gameObject.CompareTag("Maincamera"))
+        if (col.gameObject.CompareTag("MainCamera"))
         {
             now_mode_flg = 1;
 
@@ -135,7 +133,7 @@ public class fish_sc_warp : MonoBehaviour
     {
 
         Debug.Log("わーぷ BOX B begin");
-        if (col.gameObject.CompareTag("Maincamera"))
+        if (col.gameObject.CompareTag("MainCamera"))
         {
             now_mode_flg = 0;
             Debug.Log("わーぷ BOX B");

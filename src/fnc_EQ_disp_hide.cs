@@ -47,8 +47,8 @@ public class fnc_EQ_disp_hide : MonoBehaviour
     {
 
         // The cached value read here is still the previous one, before it is updated below, so a
-        // previous value of 0 means the new state is shown and 1 means it is hidden.
-        if (buff_flg_dbl_tap == 0)
+        // previous value of 1 means the new state is hidden and 0 means it is shown.
+        if (buff_flg_dbl_tap == 1)
         {
             EQ_A.gameObject.SetActive(false);
             EQ_B.gameObject.SetActive(false);

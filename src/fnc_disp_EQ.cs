@@ -142,8 +142,8 @@ public class fnc_disp_EQ : MonoBehaviour
 
 
 
-        // now_track_mode is never assigned in this class, so it stays 0 and only the first branch
-        // runs.
+        now_track_mode = DJ_MIX_code.track_NO;
+
         if (now_track_mode == 0)
         {
             // GetFloat returns false when the exposed parameter name is missing. The result is
@@ -156,7 +156,7 @@ public class fnc_disp_EQ : MonoBehaviour
             RTN_bool = mxr_A.GetFloat("vol_A_F", out f_F);
             RTN_bool = mxr_A.GetFloat("vol_A_G", out f_G);
         }
-        else if (now_track_mode == 0)
+        else if (now_track_mode == 1)
         {
             RTN_bool = mxr_A.GetFloat("vol_B_A", out f_A);
             RTN_bool = mxr_A.GetFloat("vol_B_B", out f_B);
@@ -167,7 +167,7 @@ public class fnc_disp_EQ : MonoBehaviour
             RTN_bool = mxr_A.GetFloat("vol_B_G", out f_G);
             RTN_bool = mxr_A.GetFloat("vol_B_H", out f_H);
         }
-        else if (now_track_mode == 0)
+        else if (now_track_mode == 2)
         {
             RTN_bool = mxr_A.GetFloat("vol_C_A", out f_A);
             RTN_bool = mxr_A.GetFloat("vol_C_B", out f_B);

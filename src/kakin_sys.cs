@@ -29,9 +29,6 @@ public class kakin_sys : MonoBehaviour
         this.disp_premium_btns = GO_btn_pre.GetComponent<disp_premium_btns>();
 
         kakin_sys_x = this;
-        // Every start empties the stored end date, so fnc_pre_TORF returns 0 and the days left
-        // read 0 until a purchase is made in this session.
-        erase_pre();
     }
 
     void Update()

@@ -9,9 +9,11 @@ using Xunit;
 
 public abstract class Scene
 {
+    protected readonly string prefs = Path.Combine(Path.GetTempPath(), "prefs-" + System.Guid.NewGuid() + ".txt");
+
     protected Scene()
     {
-        Host.Reset(Path.Combine(Path.GetTempPath(), "prefs-" + System.Guid.NewGuid() + ".txt"));
+        Host.Reset(prefs);
         Host.SetScreen(1000, 500);
         btn_A_push.disp_flg = 0;
         fnc_txt_disp_A.g_txt = fnc_txt_disp_B.g_txt = fnc_txt_disp_C.g_txt = null;
@@ -28,7 +30,7 @@ public abstract class Scene
     {
         var go = new GameObject(name);
         go.transform.parent = parent;
-        return go.AddComponent<T>();
+        return go.GetComponent<T>() ?? go.AddComponent<T>();
     }
 
     /// <summary>A canvas with a child of each name: a Text for lbl_/txt_, a Slider for sldr_, a Button for btn_.</summary>
@@ -42,6 +44,17 @@ public abstract class Scene
             else Make<Text>(name, canvas.transform);
         }
         return canvas;
+    }
+
+    /// <summary>A silent clip of that many seconds at 1000 samples a second.</summary>
+    protected static AudioClip Clip(float seconds) => AudioClip.Create("clip", (int)(seconds * 1000), 1, 1000, false);
+
+    /// <summary>The active camera "Main_Camera" tagged MainCamera at the origin, looking along +z.</summary>
+    protected static Camera MainCamera()
+    {
+        var camera = Make<Camera>("Main_Camera");
+        camera.tag = "MainCamera";
+        return camera;
     }
 
     protected static T Find<T>(string name) => GameObject.Find(name).GetComponent<T>();
