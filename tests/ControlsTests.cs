@@ -130,3 +130,139 @@ public class PanelTests : Scene
         Assert.True(Shown("sli_h"));
     }
 }
+
+public class SliderTests : Scene
+{
+    /// <summary>A slider from min to max carrying script T, with its label; one frame run.</summary>
+    static (Slider, Text) Slider<T>(float min, float max) where T : MonoBehaviour, new()
+    {
+        var slider = Make<Slider>(typeof(T).Name);
+        (slider.minValue, slider.maxValue) = (min, max);
+        var label = Make<Text>("label");
+        var script = slider.gameObject.AddComponent<T>();
+        System.Array.Find(typeof(T).GetFields(), f => f.FieldType == typeof(Text)).SetValue(script, label);
+        Host.RunFrames(1);
+        return (slider, label);
+    }
+
+    [Fact]
+    public void Test_button_logs_two_lines()
+    {
+        Make<Button>("btn_B").gameObject.AddComponent<btn_B_push>();
+        Host.RunFrames(1);
+        Assert.Equal(2, Log(() => Host.Click("btn_B")).Split('\n', System.StringSplitOptions.RemoveEmptyEntries).Length);
+    }
+
+    [Fact]
+    public void Mix_interval_slider_sets_the_wait_time()
+    {
+        var (slider, label) = Slider<fnc_slider_A>(1, 200);
+        Assert.Equal("mix changer:[1 sec]", label.text);
+        slider.value = 30;
+        Host.RunFrames(1);
+        Assert.Equal(30f, DJ_MIX_code.wait_time);
+        Assert.Equal("mix changer:[30 sec]", label.text);
+    }
+
+    [Fact]
+    public void Filter_mode_slider_names_the_mode_on_its_label_and_label_C()
+    {
+        var mode = Make<Text>("mode").gameObject.AddComponent<cs_mode_disp>();
+        var (slider, label) = Slider<fnc_slider_B>(0, 3);
+        Assert.Equal("random", label.text);
+        foreach (var (value, name) in new[] { (0, "manual"), (2, "blight"), (3, "dark") })
+        {
+            slider.value = value;
+            Host.RunFrames(2);
+            Assert.Equal(name, label.text);
+            Assert.Equal("filter_mode :" + name, mode.GetComponent<Text>().text);
+        }
+    }
+
+    [Fact]
+    public void Speed_slider_sets_the_time_scale()
+    {
+        var (slider, label) = Slider<fnc_slider_C>(0, 3);
+        slider.value = 2;
+        Host.RunFrames(1);
+        Assert.Equal(2f, Time.timeScale);
+        Assert.Equal("speed: [2]", label.text);
+    }
+
+    [Fact]
+    public void Auto_horizontal_levels_a_tilted_object_only_while_on()
+    {
+        MainCamera();
+        var sub = Make<cls_nw_move_A>("sub");
+        sub.transform.rotation = Quaternion.Euler(30, 0, 0);
+        var (slider, label) = Slider<fnc_slider_balancer>(0, 1);
+        Assert.Equal("auto horizontal : on ", label.text);
+        Host.RunFrames(120);
+        Assert.InRange(sub.transform.eulerAngles.x, 1, 28);
+
+        slider.value = 0;
+        Host.RunFrames(1);
+        float tilt = sub.transform.eulerAngles.x;
+        Host.RunFrames(60);
+        Assert.Equal("auto horizontal : off", label.text);
+        Assert.Equal(tilt, sub.transform.eulerAngles.x);
+    }
+}
+
+public class HintTests : Scene
+{
+    static disp_controll_mode Hints()
+    {
+        MainCamera().gameObject.AddComponent<SmoothCameraOrbit>().auto_wait = 1;
+        Make<DigitalRubyShared.DemoScript>("DemoScript");
+        var hints = Make<disp_controll_mode>("hints");
+        (hints.spr_A, hints.spr_B, hints.spr_C, hints.spr_D, hints.spr_E) = (new Sprite(), new Sprite(), new Sprite(), new Sprite(), new Sprite());
+        (hints.img_A, hints.img_B, hints.img_B_suihei, hints.txt_A) = (Make<Image>("img_A"), Make<Image>("img_B"), Make<Image>("level"), Make<Text>("txt_A"));
+        (hints.camera_A, hints.sldr_suihei) = (GameObject.Find("Main_Camera"), Make<Slider>("pitch"));
+        (hints.sldr_suihei.minValue, hints.sldr_suihei.maxValue) = (-90, 90);
+        return hints;
+    }
+
+    [Fact]
+    public void Hints_follow_finger_mode_auto_mode_and_double_taps_then_hide()
+    {
+        var hints = Hints();
+        Host.SetTouches(1, new Vector2(10, 10));
+        Host.RunFrames(2);
+        Assert.True(hints.img_A.enabled && hints.img_A.sprite == hints.spr_B);
+        Assert.Equal("submarine control", hints.txt_A.text);
+
+        Host.SetTouches(1);
+        Host.RunFrames(240);
+        Assert.False(hints.img_A.enabled || hints.txt_A.enabled);
+        Assert.True(hints.img_B.enabled && hints.img_B.sprite == hints.spr_C);
+        Host.RunFrames(180);
+        Assert.False(hints.img_B.enabled);
+
+        Host.SetTouches(1, new Vector2(10, 10), new Vector2(20, 20));
+        Host.RunFrames(1);
+        Assert.Equal("audio filter [cutoff/resonance]", hints.txt_A.text);
+        Assert.True(hints.img_B.enabled && hints.img_B.sprite == hints.spr_D);
+
+        Host.SetTouches(1);
+        Host.RunFrames(1);
+        Host.Tap(new Vector2(10, 10), 2);
+        Host.RunFrames(2);
+        Assert.True(hints.img_A.sprite == hints.spr_E);
+        Assert.Equal("hide graphic equalizer", hints.txt_A.text);
+    }
+
+    [Fact]
+    public void Level_mark_and_pitch_slider_show_beyond_three_degrees()
+    {
+        var hints = Hints();
+        foreach (var (angle, shown, pitch) in new[] { (2f, false, -2f), (4f, true, -4f), (356f, true, 4f), (358f, false, 2f) })
+        {
+            hints.camera_A.transform.rotation = Quaternion.Euler(angle, 0, angle);
+            Host.RunFrames(1);
+            Assert.Equal(shown, hints.img_B_suihei.enabled);
+            Assert.Equal(shown, Shown("pitch"));
+            Assert.Equal(pitch, hints.sldr_suihei.value, 2);
+        }
+    }
+}

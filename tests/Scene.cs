@@ -57,6 +57,17 @@ public abstract class Scene
         return camera;
     }
 
+    /// <summary>What the run wrote to the player's log (standard error), or printed (standard output).</summary>
+    protected static string Log(System.Action run, bool printed = false)
+    {
+        var before = printed ? System.Console.Out : System.Console.Error;
+        var log = new StringWriter();
+        if (printed) System.Console.SetOut(log); else System.Console.SetError(log);
+        try { run(); }
+        finally { if (printed) System.Console.SetOut(before); else System.Console.SetError(before); }
+        return log.ToString();
+    }
+
     protected static T Find<T>(string name) => GameObject.Find(name).GetComponent<T>();
 
     protected static bool Shown(string name) => GameObject.Find(name) != null;
