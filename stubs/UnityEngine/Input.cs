@@ -159,9 +159,9 @@ namespace UnityEngine
 
         internal void Integrate(float dt)
         {
+            transform.position += velocity * dt;
             velocity += force * dt;
             force = Vector3.zero;
-            transform.position += velocity * dt;
         }
     }
 
