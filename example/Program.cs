@@ -90,8 +90,6 @@ static class Program
 
     static GameObject Named(string name) => Scene.objects.FirstOrDefault(g => g.name == name);
 
-    static bool Active(GameObject g) => g.activeSelf && (g.transform.parent == null || Active(g.transform.parent.gameObject));
-
     /// <summary>Every active Text and Slider, every Image, and the canvas objects that are hidden.</summary>
     static void ShowScreen()
     {
@@ -99,9 +97,9 @@ static class Program
         foreach (var g in Scene.objects)
         {
             var text = g.GetComponent<Text>();
-            if (text != null && Active(g)) Console.WriteLine($"text   {g.name}: {Line(text.text)}{(text.enabled ? "" : " (disabled)")}");
+            if (text != null && g.activeInHierarchy) Console.WriteLine($"text   {g.name}: {Line(text.text)}{(text.enabled ? "" : " (disabled)")}");
             var slider = g.GetComponent<Slider>();
-            if (slider != null && Active(g)) Console.WriteLine($"slider {g.name}: {N(slider.value)}");
+            if (slider != null && g.activeInHierarchy) Console.WriteLine($"slider {g.name}: {N(slider.value)}");
             var image = g.GetComponent<Image>();
             if (image != null) Console.WriteLine($"image  {g.name}: {image.sprite?.name ?? "none"} {(image.enabled ? "enabled" : "disabled")}");
         }
@@ -120,7 +118,7 @@ static class Program
             return;
         }
         var t = g.transform;
-        Console.WriteLine($"{name}: active {Active(g)} position {t.position} rotation {t.eulerAngles} scale {t.localScale}");
+        Console.WriteLine($"{name}: active {g.activeInHierarchy} position {t.position} rotation {t.eulerAngles} scale {t.localScale}");
         foreach (var c in g.GetComponents<Component>())
         {
             string state = c switch

@@ -66,7 +66,7 @@ namespace UnityEngine
         public Transform transform { get; }
         public GameObject gameObject => this;
         public bool activeSelf { get; private set; } = true;
-        internal bool activeInHierarchy => activeSelf && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
+        public bool activeInHierarchy => activeSelf && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
 
         public bool CompareTag(string tag) => this.tag == tag;
 
@@ -106,12 +106,9 @@ namespace UnityEngine
         public T GetComponent<T>() => components.OfType<T>().FirstOrDefault();
         public T[] GetComponents<T>() => components.OfType<T>().ToArray();
 
-        public void SendMessage(string methodName)
-        {
-            foreach (var behaviour in components.OfType<MonoBehaviour>().ToList()) behaviour.Send(methodName);
-        }
+        public void SendMessage(string methodName) => Message(methodName, null);
 
-        /// <summary>Sends a message to every behaviour of this object, with one argument.</summary>
+        /// <summary>Sends a message to every behaviour of this object, with one argument for methods that take it.</summary>
         internal void Message(string methodName, object arg)
         {
             foreach (var behaviour in components.OfType<MonoBehaviour>().ToList()) behaviour.Send(methodName, arg);
