@@ -62,7 +62,7 @@ public class SmoothCameraOrbit : MonoBehaviour
             }
         }
 
-        // One finger drags the orbit; the turn is kept as a speed that eases off.
+        // One finger drags the orbit; each frame turns by a share of what is left, so it eases off.
         if (mouse && finger_cnt < 2 && !Input.GetMouseButtonDown(0))
         {
             vel_x += (Input.mousePosition.x - last_pos.x) * xSpeed;
@@ -74,10 +74,10 @@ public class SmoothCameraOrbit : MonoBehaviour
         {
             orbit(auto_speed * Time.deltaTime, 0f);
         }
-        orbit(vel_x, vel_y);
-        float keep = 1f - Mathf.Clamp01(damping * Time.deltaTime);
-        vel_x *= keep;
-        vel_y *= keep;
+        float share = Mathf.Clamp01(damping * Time.deltaTime);
+        orbit(vel_x * share, vel_y * share);
+        vel_x -= vel_x * share;
+        vel_y -= vel_y * share;
     }
 
     void orbit(float yaw, float pitch)

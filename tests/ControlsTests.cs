@@ -213,7 +213,9 @@ public class HintTests : Scene
 {
     static disp_controll_mode Hints()
     {
-        MainCamera().gameObject.AddComponent<SmoothCameraOrbit>().auto_wait = 1;
+        var orbit = MainCamera().gameObject.AddComponent<SmoothCameraOrbit>();
+        (orbit.auto_wait, orbit.target) = (1, Make<Transform>("whale"));
+        orbit.target.position = new Vector3(0, 0, 20);
         Make<DigitalRubyShared.DemoScript>("DemoScript");
         var hints = Make<disp_controll_mode>("hints");
         (hints.spr_A, hints.spr_B, hints.spr_C, hints.spr_D, hints.spr_E) = (new Sprite(), new Sprite(), new Sprite(), new Sprite(), new Sprite());
@@ -231,9 +233,13 @@ public class HintTests : Scene
         Host.RunFrames(2);
         Assert.True(hints.img_A.enabled && hints.img_A.sprite == hints.spr_B);
         Assert.Equal("submarine control", hints.txt_A.text);
+        Host.SetTouches(1, new Vector2(20, 10));
+        Host.RunFrames(1);
 
         Host.SetTouches(1);
-        Host.RunFrames(240);
+        Host.RunFrames(55);
+        Assert.InRange(hints.camera_A.transform.eulerAngles.y, 1.9f, 2.1f);
+        Host.RunFrames(185);
         Assert.False(hints.img_A.enabled || hints.txt_A.enabled);
         Assert.True(hints.img_B.enabled && hints.img_B.sprite == hints.spr_C);
         Host.RunFrames(180);

@@ -38,7 +38,8 @@ namespace UnityEngine
         readonly List<(AudioClip clip, float time)> shots = new List<(AudioClip, float)>();
 
         public AudioClip clip { get; set; }
-        public float volume { get; set; } = 1f;
+        float vol = 1f;
+        public float volume { get => vol; set => vol = Mathf.Clamp01(value); }
         public bool loop { get; set; }
         public bool playOnAwake { get; set; } = true;
         public bool isPlaying { get; private set; }
