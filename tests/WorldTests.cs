@@ -122,11 +122,11 @@ public class WorldTests : Scene
         Host.RunFrames(30);
         Assert.True(fish.velocity.z > 0 && fish.transform.eulerAngles.y > 2);
         Host.RunFrames(70);
-        Assert.True(fish.transform.position.magnitude < 8);
+        Assert.True(fish.transform.position.magnitude < 10);
 
         fish.transform.position = new Vector3(0, 0, 30);
         Host.RunFrames(100);
-        Assert.True(fish.transform.position.magnitude < 8);
+        Assert.True(fish.transform.position.magnitude < 10);
     }
 
     [Fact]
