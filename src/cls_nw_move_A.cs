@@ -127,7 +127,7 @@ public class cls_nw_move_A : MonoBehaviour
 
             // The Lerp factor is deltaTime / numeri_atai, e.g. about 0.0056 per frame at 60 fps
             // with 3.
-            currentRotation = this.transform.localRotation;
+            currentRotation = this.transform.rotation;
 
             //Lerpで少しずつ本来の向きに戻す
             buff_rotation = Quaternion.Lerp(currentRotation, desiredRotation, Time.deltaTime / numeri_atai);

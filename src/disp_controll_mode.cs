@@ -98,7 +98,8 @@ public class disp_controll_mode : MonoBehaviour
         img_A.enabled = true;
         txt_A.enabled = true;
 
-        if (flg_two_finger_x == 1)
+        // Two fingers work the filter pad, one steers the submarine.
+        if (SmoothCameraOrbit.flg_two_finger == 2)
         {
             img_A.sprite = spr_A;
             txt_A.text = "audio filter [cutoff/resonance]";
@@ -126,7 +127,7 @@ public class disp_controll_mode : MonoBehaviour
     {
         img_B.enabled = true;
 
-        if (auto_mode_flg_x == 0)
+        if (SmoothCameraOrbit.auto_mode_flg == 0)
         {
             img_B.sprite = spr_C;
         }

@@ -229,6 +229,9 @@ public class HintTests : Scene
     public void Hints_follow_finger_mode_auto_mode_and_double_taps_then_hide()
     {
         var hints = Hints();
+        Host.SetTouches(1, new Vector2(10, 10), new Vector2(20, 20));
+        Host.RunFrames(1);
+        Assert.Equal("audio filter [cutoff/resonance]", hints.txt_A.text);
         Host.SetTouches(1, new Vector2(10, 10));
         Host.RunFrames(2);
         Assert.True(hints.img_A.enabled && hints.img_A.sprite == hints.spr_B);
@@ -241,14 +244,14 @@ public class HintTests : Scene
         Assert.InRange(hints.camera_A.transform.eulerAngles.y, 1.9f, 2.1f);
         Host.RunFrames(185);
         Assert.False(hints.img_A.enabled || hints.txt_A.enabled);
-        Assert.True(hints.img_B.enabled && hints.img_B.sprite == hints.spr_C);
+        Assert.True(hints.img_B.enabled && hints.img_B.sprite == hints.spr_D);
         Host.RunFrames(180);
         Assert.False(hints.img_B.enabled);
 
         Host.SetTouches(1, new Vector2(10, 10), new Vector2(20, 20));
         Host.RunFrames(1);
         Assert.Equal("audio filter [cutoff/resonance]", hints.txt_A.text);
-        Assert.True(hints.img_B.enabled && hints.img_B.sprite == hints.spr_D);
+        Assert.True(hints.img_B.enabled && hints.img_B.sprite == hints.spr_C);
 
         Host.SetTouches(1);
         Host.RunFrames(1);
