@@ -8,14 +8,10 @@ public class cam_effect : MonoBehaviour
     // Use this for initialization
     void Start()
     {
-        // End of Start
     }
 
     // Update is called once per frame
     void Update()
     {
-        // End of Update
     }
-
-    // End of class
 }

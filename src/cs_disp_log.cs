@@ -9,14 +9,10 @@ public class cs_disp_log : MonoBehaviour
     // Use this for initialization
     void Start()
     {
-        // End of Start
     }
 
     // Update is called once per frame
     void Update()
     {
-        // End of Update
     }
-
-    // End of class
 }

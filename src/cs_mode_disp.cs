@@ -27,6 +27,4 @@ public class cs_mode_disp : MonoBehaviour
     {
 
     }
-
-    // End of class
 }

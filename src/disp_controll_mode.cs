@@ -183,7 +183,7 @@ public class disp_controll_mode : MonoBehaviour
         buff_z = camera_A.transform.localEulerAngles.z;
 
         // Turns the level indicator against the camera roll so it stays aligned with the horizon.
-        img_B_suihei.transform.rotation = Quaternion.Euler(0f, 0f, -buff_z); ;
+        img_B_suihei.transform.rotation = Quaternion.Euler(0f, 0f, -buff_z);
 
         // Within 3 degrees of level either way (above 357 or below 3), the roll indicator is
         // hidden.
