@@ -15,14 +15,13 @@ public class AppUtil
     {
         if (Input.touchCount > 0)
         {
-            return (TouchInfo)((int)Input.GetTouch(0).phase);
+            return (TouchInfo)Input.GetTouch(0).phase;
         }
         if (Input.GetMouseButtonDown(0)) { return TouchInfo.Began; }
         if (Input.GetMouseButton(0)) { return TouchInfo.Moved; }
         if (Input.GetMouseButtonUp(0)) { return TouchInfo.Ended; }
 
-        TouchInfo output = TouchInfo.None;
-        return output;
+        return TouchInfo.None;
     }
 
     /// <summary>
@@ -36,8 +35,7 @@ public class AppUtil
             return tch_Pos;
         }
 
-        var output = Input.mousePosition;
-        return output;
+        return Input.mousePosition;
     }
 
     /// <summary>

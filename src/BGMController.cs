@@ -92,7 +92,7 @@ public class BGMController : MonoBehaviour
 
     IEnumerator ply_keep(){
         yield return new WaitForSeconds (10f);
-          base.StartCoroutine("ply_fade_out");
+        StartCoroutine("ply_fade_out");
     }
 
 

@@ -8,7 +8,7 @@ public class cs_mode_disp : MonoBehaviour
     // Use this for initialization
     void Start()
     {
-        txt_B = base.GetComponent<UnityEngine.UI.Text>();
+        txt_B = GetComponent<Text>();
     }
 
     // Update is called once per frame

@@ -44,7 +44,7 @@ public class monowo_kakusu_02_school : MonoBehaviour
 
         // The camera is known by its "MainCamera" tag. Collision and trigger callbacks set the
         // same flag, so either kind of collider works.
-        if (col.gameObject.CompareTag("MainCamera") != false)
+        if (col.gameObject.CompareTag("MainCamera"))
         {
             now_mode_flg = 1;
         }
@@ -56,7 +56,7 @@ public class monowo_kakusu_02_school : MonoBehaviour
 
     private void OnCollisionExit(Collision col)
     {
-        if (col.gameObject.CompareTag("MainCamera") != false)
+        if (col.gameObject.CompareTag("MainCamera"))
         {
             now_mode_flg = 0;
         }
@@ -74,7 +74,7 @@ public class monowo_kakusu_02_school : MonoBehaviour
             Debug.Log("shikai_tag !!!!!!!!!!!!!!!");
         }
 
-        if (col.gameObject.CompareTag("MainCamera") != false)
+        if (col.gameObject.CompareTag("MainCamera"))
         {
             now_mode_flg = 1;
         }
@@ -86,7 +86,7 @@ public class monowo_kakusu_02_school : MonoBehaviour
 
     private void OnTriggerExit(Collider col)
     {
-        if (col.gameObject.CompareTag("MainCamera") != false)
+        if (col.gameObject.CompareTag("MainCamera"))
         {
             now_mode_flg = 0;
         }
