@@ -43,7 +43,7 @@ public class DJ_MIX_code : MonoBehaviour {
 	string text;
 
 	bool flg_disp = false;
-	GUIStyle sty_le;
+	GUIStyle style;
 
 	public int fnt_sz = 20;
 
@@ -71,9 +71,9 @@ public class DJ_MIX_code : MonoBehaviour {
 	void Start () 
 	{
 		//画面に表示する値の場所と色を処理
-		sty_le = new GUIStyle();
-		sty_le.fontSize = fnt_sz;
-		sty_le.normal.textColor = Color.white;
+		style = new GUIStyle();
+		style.fontSize = fnt_sz;
+		style.normal.textColor = Color.white;
 
 		//マルチタッチ可能化
 		Input.multiTouchEnabled = true;
@@ -418,7 +418,7 @@ public class DJ_MIX_code : MonoBehaviour {
 
 		GUILayout.BeginArea(new Rect(10, 20, hf_width, hf_height));
 		
-		if (GUILayout.Button("disp", sty_le)) {
+		if (GUILayout.Button("disp", style)) {
 
 
 			flg_disp = !flg_disp;
@@ -432,7 +432,7 @@ public class DJ_MIX_code : MonoBehaviour {
 			//保持時間設定スライダー
 			wait_time =GUI.HorizontalSlider(new Rect(10, 100, 200, 400), wait_time, 20, 200);
 			
-			GUILayout.Label("hold :" + wait_time + " sec.", sty_le);
+			GUILayout.Label("hold :" + wait_time + " sec.", style);
 			
 
 
@@ -443,14 +443,14 @@ public class DJ_MIX_code : MonoBehaviour {
 			// leaves buff_txt unchanged for such values.
 			buff_txt = string.Empty;
 			fnc_moji_chg_A ();
-			GUILayout.Label ("filter_mode :" + filter_mode + "  " + buff_txt + string.Empty, sty_le);
+			GUILayout.Label ("filter_mode :" + filter_mode + "  " + buff_txt + string.Empty, style);
 
 
-			GUILayout.Label("tmr_A :" + tmr_A + " ", sty_le);
-			GUILayout.Label("x_rate :" + x_rate + " ", sty_le);
-			GUILayout.Label("y_rate :" + y_rate + " ", sty_le);
-			GUILayout.Label("Screen.width :" + Screen.width + " ", sty_le);
-			GUILayout.Label("Screen.height :" + Screen.height + " ", sty_le);
+			GUILayout.Label("tmr_A :" + tmr_A + " ", style);
+			GUILayout.Label("x_rate :" + x_rate + " ", style);
+			GUILayout.Label("y_rate :" + y_rate + " ", style);
+			GUILayout.Label("Screen.width :" + Screen.width + " ", style);
+			GUILayout.Label("Screen.height :" + Screen.height + " ", style);
 
 
 		} else {

@@ -10,7 +10,7 @@ public class fnc_slider_A : MonoBehaviour
     public Text lbl_A;
     public Slider sli_A;
 
-    float lev_el;
+    float level;
 
     // Use this for initialization
     void Start()
@@ -18,7 +18,7 @@ public class fnc_slider_A : MonoBehaviour
         sli_A = GetComponent<Slider>();
         // Forcing the value to 1 gives every run the same starting interval.
         sli_A.value = 1;
-        lev_el = sli_A.value;
+        level = sli_A.value;
         fnc_get_param();
     }
 
@@ -26,7 +26,7 @@ public class fnc_slider_A : MonoBehaviour
     void Update()
     {
         // Only pushes the value when the slider has moved.
-        if (sli_A.value != lev_el)
+        if (sli_A.value != level)
         {
             fnc_get_param();
         }
@@ -35,10 +35,10 @@ public class fnc_slider_A : MonoBehaviour
 
     void fnc_get_param()
     {
-        lev_el = sli_A.value;
+        level = sli_A.value;
 
-        DJ_MIX_code.wait_time = lev_el;
+        DJ_MIX_code.wait_time = level;
 
-        lbl_A.text = "mix changer:[" + lev_el + " sec]";
+        lbl_A.text = "mix changer:[" + level + " sec]";
     }
 }

@@ -10,20 +10,20 @@ public class fnc_slider_B : MonoBehaviour {
     public Text lbl_B;
 
 
-    int lev_el;
+    int level;
 
     // Use this for initialization
     void Start () {
         sli_B = GetComponent<Slider>();
         sli_B.value = 1;
-        lev_el = (int)sli_B.value;
+        level = (int)sli_B.value;
         fnc_get_param();
 	}
 	
 	// Update is called once per frame
 	void Update () {
 
-        if (sli_B.value != lev_el)
+        if (sli_B.value != level)
         {
             fnc_get_param();
         }
@@ -31,9 +31,9 @@ public class fnc_slider_B : MonoBehaviour {
 
     void fnc_get_param()
     {
-        lev_el = (int)sli_B.value;
+        level = (int)sli_B.value;
 
-        DJ_MIX_code.filter_mode = lev_el;
+        DJ_MIX_code.filter_mode = level;
 
         // Any other value leaves the previous buff_txt on the label.
         if (DJ_MIX_code.filter_mode == 0)

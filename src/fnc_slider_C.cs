@@ -9,20 +9,20 @@ public class fnc_slider_C : MonoBehaviour {
     public Slider sli_C;
     public Text lbl_C;
 
-    float lev_el;
+    float level;
 
     // Use this for initialization
     void Start () {
         sli_C = GetComponent<Slider>();
         sli_C.value = 1;
-        lev_el = sli_C.value;
+        level = sli_C.value;
         fnc_get_param();
     }
 	
 	// Update is called once per frame
 	void Update () {
 	
-        if(sli_C.value != lev_el)
+        if(sli_C.value != level)
         {
             fnc_get_param();
         }
@@ -30,10 +30,10 @@ public class fnc_slider_C : MonoBehaviour {
 
     void fnc_get_param()
     {
-        lev_el = sli_C.value;
+        level = sli_C.value;
         // This scales every Time.deltaTime user, such as the ad timer in fnc_nend_stop. A value of
         // 0 pauses them.
-        Time.timeScale = lev_el;
-        lbl_C.text = "speed: [" + lev_el + "]";
+        Time.timeScale = level;
+        lbl_C.text = "speed: [" + level + "]";
     }
 }

@@ -9,7 +9,7 @@ public class fnc_slider_D : MonoBehaviour {
     public Slider sli_D;
     public Text lbl_D;
 
-    float lev_el;
+    float level;
     // Use this for initialization
 
     string[] buff_txt = new string[3] { "\"midnight high\"", "\"deep inside\"", "\"underwater\"" };
@@ -17,14 +17,14 @@ public class fnc_slider_D : MonoBehaviour {
     void Start () {
         sli_D = GetComponent<Slider>();
         sli_D.value = 0;
-        lev_el = sli_D.value;
+        level = sli_D.value;
         fnc_get_param();
     }
 	
 	// Update is called once per frame
 	void Update () {
 
-        if (sli_D.value != lev_el)
+        if (sli_D.value != level)
         {
             fnc_get_param();
         }
@@ -32,12 +32,12 @@ public class fnc_slider_D : MonoBehaviour {
 
     void fnc_get_param()
     {
-        lev_el = sli_D.value;
+        level = sli_D.value;
 
-        DJ_MIX_code.track_NO = (int)lev_el;
+        DJ_MIX_code.track_NO = (int)level;
 
         // The index must be between 0 and 2, or the array lookup throws.
-        lbl_D.text = "track:[" + buff_txt[(int)lev_el] + "]";
+        lbl_D.text = "track:[" + buff_txt[(int)level] + "]";
 
         Debug.Log(lbl_D.text);
     }

@@ -13,20 +13,20 @@ public class fnc_slider_balancer : MonoBehaviour {
     /// </summary>
     public static int PS_flg_auto_barance;
 
-    float lev_el;
+    float level;
 
     // Use this for initialization
     void Start () {
         sli_D = GetComponent<Slider>();
         sli_D.value = 1;
-        lev_el = sli_D.value;
+        level = sli_D.value;
         fnc_get_param();
     }
 	
 	// Update is called once per frame
 	void Update () {
 
-        if (sli_D.value != lev_el)
+        if (sli_D.value != level)
         {
             fnc_get_param();
         }
@@ -34,13 +34,13 @@ public class fnc_slider_balancer : MonoBehaviour {
 
     void fnc_get_param()
     {
-        lev_el = sli_D.value;
+        level = sli_D.value;
 
         // A fractional value such as 0.5 truncates to 0 while the label still says on.
-        PS_flg_auto_barance = (int)lev_el;
+        PS_flg_auto_barance = (int)level;
 
   
-        if(lev_el == 0.0f)
+        if(level == 0.0f)
         {
             lbl_C.text = "auto horizontal : off";
         }
